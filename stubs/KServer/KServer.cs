@@ -13,20 +13,19 @@ namespace KServer
     [ServiceBehavior(InstanceContextMode = InstanceContextMode.PerSession, IncludeExceptionDetailInFaults = true)]
     public class KEdCievaWCF : IKEdCievaWCF
     {
-        public static TimeSpan TiempoInactividad = TimeSpan.FromMinutes(20);
+        static TimeSpan TiempoInactividad;
 
         bool lLogueado;
         DateTime lUltimaLlamada = DateTime.Now;
         Dictionary<string, object> lProveedores = new Dictionary<string, object>();
 
         /// <summary> Abre el servicio en net.tcp://localhost:{pInPuerto}/KEdCievaWCF </summary>
-        public static ServiceHost Abrir(int pInPuerto, int pInSegundosInactividad)
+        public static void Abrir(int pInPuerto, int pInSegundosInactividad)
         {
             TiempoInactividad = TimeSpan.FromSeconds(pInSegundosInactividad);
             ServiceHost lHost = new ServiceHost(typeof(KEdCievaWCF));
             lHost.AddServiceEndpoint(typeof(IKEdCievaWCF), new NetTcpBinding(SecurityMode.None), "net.tcp://localhost:" + pInPuerto + "/KEdCievaWCF");
             lHost.Open();
-            return lHost;
         }
 
         public static void Main(string[] args)
