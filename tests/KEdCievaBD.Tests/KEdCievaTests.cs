@@ -152,9 +152,9 @@ public class KEdCievaTests
         Assert.Equal(0, lSql.EjecutarSQL(lArrIn, out lDataOut, out lStError));
         Assert.Equal(lArrIn, (object[])lDataOut);
         Assert.EndsWith("El tiempo de inactividad ha sido superado, por favor ingrese nuevamente", Assert.Throws<COMException>(() => lGeneric.Generic(lArrIn, out lDataOut)).Message);
-        Assert.Equal(0, lLogin.ProgramLogin(new object[] { "ana", "clave" }, out lDataOut, out lStError));
+        Assert.Equal(1, lLogin.ProgramLogin(new object[] { "ana", "clave" }, out lDataOut, out lStError));
         Assert.NotEmpty(lStError);
-        Assert.Equal(0, lProcesar.Procesar(lArrIn, out lDataOut, out lStError));
+        Assert.Equal(1, lProcesar.Procesar(lArrIn, out lDataOut, out lStError));
         Assert.NotEmpty(lStError);
     }
 

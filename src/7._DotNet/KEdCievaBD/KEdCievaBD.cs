@@ -351,13 +351,13 @@ namespace KEdCievaBD
             {
                 p_data_out = 0;
                 p_txtError = cex.Message;
-                return 0;
+                return 1;
             }
             catch (System.TimeoutException Tex)
             {
                 p_data_out = 0;
                 p_txtError = Tex.Message;
-                return 0;
+                return 1;
             }
             catch (Exception Ex)
             {
@@ -697,13 +697,13 @@ namespace KEdCievaBD
             {
                 pDataOut = 0;
                 pStError = cex.Message;
-                return 0;
+                return 1;
             }
             catch (System.TimeoutException Tex)
             {
                 pDataOut = 0;
                 pStError = Tex.Message;
-                return 0;
+                return 1;
             }
             catch (Exception Ex)
             {
