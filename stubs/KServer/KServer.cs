@@ -24,7 +24,7 @@ namespace KServer
         {
             TiempoInactividad = TimeSpan.FromSeconds(pInSegundosInactividad);
             ServiceHost lHost = new ServiceHost(typeof(KEdCievaWCF));
-            lHost.AddServiceEndpoint(typeof(IKEdCievaWCF), new NetTcpBinding(SecurityMode.None), "net.tcp://localhost:" + pInPuerto + "/KEdCievaWCF");
+            lHost.AddServiceEndpoint(typeof(IKEdCievaWCF), new NetTcpBinding(SecurityMode.Transport), "net.tcp://localhost:" + pInPuerto + "/KEdCievaWCF");
             lHost.Open();
         }
 

@@ -11,7 +11,7 @@ namespace KactusDiscovery
         /// <param name="pStServicio">nombre del servicio</param>
         public ServiceWrapper(string pStServidor, string pStServicio)
         {
-            ChannelFactory<T> lFactory = new ChannelFactory<T>(new NetTcpBinding(SecurityMode.None), new EndpointAddress("net.tcp://" + pStServidor + "/" + pStServicio));
+            ChannelFactory<T> lFactory = new ChannelFactory<T>(new NetTcpBinding(SecurityMode.Transport), new EndpointAddress("net.tcp://" + pStServidor + "/" + pStServicio));
             Channel = lFactory.CreateChannel();
         }
     }
