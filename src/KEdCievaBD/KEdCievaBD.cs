@@ -1,6 +1,5 @@
 using System;
 using System.ServiceModel;
-using System.CodeDom.Compiler;
 using System.Runtime.InteropServices;
 using Midas;
 using KactusDiscovery;
@@ -143,8 +142,7 @@ namespace KEdCievaBD
                 Params = "";
                 return Obj_AS_GetRecords;
             }
-            catch (FaultException
-       FEx)
+            catch (FaultException FEx)
             {
                 throw new COMException(FEx.Message);
             }
@@ -192,8 +190,7 @@ namespace KEdCievaBD
             {
                 return com.AS_DataRequest(ProviderName, ObjArray);
             }
-            catch (FaultException
-       FEx)
+            catch (FaultException FEx)
             {
                 throw new COMException(FEx.Message);
             }
@@ -249,8 +246,7 @@ namespace KEdCievaBD
             {
                 return com.AS_GetParams(ProviderName, ref OwnerData);
             }
-            catch (FaultException
-       FEx)
+            catch (FaultException FEx)
             {
                 throw new COMException(FEx.Message);
             }
@@ -277,8 +273,7 @@ namespace KEdCievaBD
             {
                 return com.AS_RowRequest(ProviderName, Row, RequestType, ref OwnerData);
             }
-            catch (FaultException
-       FEx)
+            catch (FaultException FEx)
             {
                 throw new COMException(FEx.Message);
             }
@@ -305,8 +300,7 @@ namespace KEdCievaBD
             {
                 com.AS_Execute(ProviderName, CommandText, ref Params, ref OwnerData);
             }
-            catch (FaultException
-       FEx)
+            catch (FaultException FEx)
             {
                 throw new COMException(FEx.Message);
             }
@@ -342,8 +336,7 @@ namespace KEdCievaBD
                 p_data_out = ArrOut;
                 return Result;
             }
-            catch (FaultException
-       FEx)
+            catch (FaultException FEx)
             {
                 throw new COMException(FEx.Message);
             }
@@ -385,8 +378,7 @@ namespace KEdCievaBD
                 pDataOUT = ArrOut;
                 return Result;
             }
-            catch (FaultException
-       FEx)
+            catch (FaultException FEx)
             {
                 throw new COMException(FEx.Message);
             }
@@ -483,8 +475,7 @@ namespace KEdCievaBD
                 pDataOUT = lArrDataOut;
 
             }
-            catch (FaultException
-       FEx)
+            catch (FaultException FEx)
             {
                 throw new COMException(FEx.Message);
             }
@@ -513,8 +504,7 @@ namespace KEdCievaBD
                 int Result = com.GenerarRMT(ArrIn);
                 return Result;
             }
-            catch (FaultException
-       FEx)
+            catch (FaultException FEx)
             {
                 throw new COMException(FEx.Message);
             }
@@ -553,8 +543,7 @@ namespace KEdCievaBD
                 Object[] ArrIn = (Object[])pDataIN;
                 com.AsignaEmpresa(ArrIn);
             }
-            catch (FaultException
-       FEx)
+            catch (FaultException FEx)
             {
                 throw new COMException(FEx.Message);
             }
@@ -621,8 +610,7 @@ namespace KEdCievaBD
                 pDataOut = lArrOut;
                 return lResult;
             }
-            catch (FaultException
-       FEx)
+            catch (FaultException FEx)
             {
                 throw new COMException(FEx.Message);
             }
@@ -651,8 +639,7 @@ namespace KEdCievaBD
                 pDataOut = ArrOut;
                 return Result;
             }
-            catch (FaultException
-       FEx)
+            catch (FaultException FEx)
             {
                 throw new COMException(FEx.Message);
             }
@@ -688,8 +675,7 @@ namespace KEdCievaBD
                 pDataOut = lArrOut;
                 return lResult;
             }
-            catch (FaultException
-       FEx)
+            catch (FaultException FEx)
             {
                 throw new COMException(FEx.Message);
             }
