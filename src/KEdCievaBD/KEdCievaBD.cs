@@ -501,8 +501,7 @@ namespace KEdCievaBD
             try
             {
                 Object[] ArrIn = (Object[])pDataIN;
-                int Result = com.GenerarRMT(ArrIn);
-                return Result;
+                return com.GenerarRMT(ArrIn);
             }
             catch (FaultException FEx)
             {
@@ -564,7 +563,7 @@ namespace KEdCievaBD
         public int EjecutarSQL(object pDataIN, out object pDataOUT, out string pStError)
         {
             object[] ArrIn, ArrOut;
-            int Result, Result2;
+            int Result;
             try
             {
                 ArrIn = (Object[])pDataIN;
@@ -581,18 +580,18 @@ namespace KEdCievaBD
                 InicializaServer();
                 ArrIn = (Object[])pDataIN;
 
-                Result2 = com.EjecutarSQL(ArrIn, out ArrOut, out pStError);
+                Result = com.EjecutarSQL(ArrIn, out ArrOut, out pStError);
                 pDataOUT = ArrOut;
-                return Result2;
+                return Result;
             }
             catch (System.TimeoutException Tex)
             {
                 InicializaServer();
                 ArrIn = (Object[])pDataIN;
 
-                Result2 = com.EjecutarSQL(ArrIn, out ArrOut, out pStError);
+                Result = com.EjecutarSQL(ArrIn, out ArrOut, out pStError);
                 pDataOUT = ArrOut;
-                return Result2;
+                return Result;
             }
             catch (Exception Ex)
             {
@@ -631,7 +630,7 @@ namespace KEdCievaBD
         public int Progreso(object pDataIn, out object pDataOut, out string pStError)
         {
             object[] ArrIn, ArrOut;
-            int Result, Result2;
+            int Result;
             try
             {
                 ArrIn = (Object[])pDataIn;
@@ -647,17 +646,17 @@ namespace KEdCievaBD
             {
                 InicializaServer();
                 ArrIn = (Object[])pDataIn;
-                Result2 = com.Progreso(ArrIn, out ArrOut, out pStError);
+                Result = com.Progreso(ArrIn, out ArrOut, out pStError);
                 pDataOut = ArrOut;
-                return Result2;
+                return Result;
             }
             catch (System.TimeoutException Tex)
             {
                 InicializaServer();
                 ArrIn = (Object[])pDataIn;
-                Result2 = com.Progreso(ArrIn, out ArrOut, out pStError);
+                Result = com.Progreso(ArrIn, out ArrOut, out pStError);
                 pDataOut = ArrOut;
-                return Result2;
+                return Result;
             }
             catch (Exception Ex)
             {
