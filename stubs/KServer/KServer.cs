@@ -15,9 +15,9 @@ namespace KServer
     {
         static TimeSpan TiempoInactividad;
 
-        bool lLogueado;
-        DateTime lUltimaLlamada = DateTime.Now;
-        Dictionary<string, object> lProveedores = new Dictionary<string, object>();
+        bool g_Logueado;
+        DateTime g_UltimaLlamada = DateTime.Now;
+        Dictionary<string, object> g_Proveedores = new Dictionary<string, object>();
 
         /// <summary> Abre el servicio en net.tcp://localhost:{pInPuerto}/KEdCievaWCF </summary>
         public static void Abrir(int pInPuerto, int pInSegundosInactividad)
@@ -40,13 +40,13 @@ namespace KServer
         void Llamada(string pStMetodo, params object[] pArrValores)
         {
             Console.WriteLine(pStMetodo + "(" + string.Join(", ", Array.ConvertAll(pArrValores, v => v ?? "null")) + ")");
-            if (DateTime.Now - lUltimaLlamada > TiempoInactividad)
+            if (DateTime.Now - g_UltimaLlamada > TiempoInactividad)
             {
                 OperationContext.Current.Channel.Abort();
                 throw new CommunicationObjectAbortedException("Sesion terminada por inactividad");
             }
-            lUltimaLlamada = DateTime.Now;
-            if (!lLogueado && pStMetodo != "ProgramLogin")
+            g_UltimaLlamada = DateTime.Now;
+            if (!g_Logueado && pStMetodo != "ProgramLogin")
             {
                 throw new FaultException("La sesion no ha iniciado: ejecute ProgramLogin");
             }
@@ -56,7 +56,7 @@ namespace KServer
         public object AS_ApplyUpdates(string ProviderName, object Delta, int MaxErrors, out int ErrorCount, ref object OwnerData)
         {
             Llamada("AS_ApplyUpdates", ProviderName, MaxErrors, OwnerData);
-            lProveedores[ProviderName] = Delta;
+            g_Proveedores[ProviderName] = Delta;
             ErrorCount = 0;
             return null;
         }
@@ -65,7 +65,7 @@ namespace KServer
         {
             Llamada("AS_GetRecords", ProviderName, Count, Options, CommandText, string.Join("|", Params), OwnerData);
             object lDatos;
-            lProveedores.TryGetValue(ProviderName, out lDatos);
+            g_Proveedores.TryGetValue(ProviderName, out lDatos);
             RecsOut = lDatos == null ? 0 : 1;
             return lDatos;
         }
@@ -79,7 +79,7 @@ namespace KServer
         public object AS_GetProviderNames()
         {
             Llamada("AS_GetProviderNames");
-            return string.Join(",", lProveedores.Keys);
+            return string.Join(",", g_Proveedores.Keys);
         }
 
         public object AS_GetParams(string ProviderName, ref object OwnerData)
@@ -106,9 +106,9 @@ namespace KServer
         {
             Llamada("ProgramLogin", pDataIN[0]);
             pDataOUT = new object[] { pDataIN[0] };
-            lLogueado = !string.IsNullOrEmpty(Convert.ToString(pDataIN[0])) && !string.IsNullOrEmpty(Convert.ToString(pDataIN[1]));
-            pStError = lLogueado ? "" : "Usuario o clave vacios";
-            return lLogueado ? 0 : 1;
+            g_Logueado = !string.IsNullOrEmpty(Convert.ToString(pDataIN[0])) && !string.IsNullOrEmpty(Convert.ToString(pDataIN[1]));
+            pStError = g_Logueado ? "" : "Usuario o clave vacios";
+            return g_Logueado ? 0 : 1;
         }
 
         public int Generic(object[] pDataIN, out object[] pDataOUT)

@@ -10,8 +10,8 @@ using Xunit;
 public class KEdCievaTests
 {
     static readonly StringWriter Salida = new StringWriter();
-    object lDataOut;
-    string lStError;
+    object g_DataOut;
+    string g_StError;
 
     static KEdCievaTests()
     {
@@ -29,7 +29,7 @@ public class KEdCievaTests
     KEdCieva Conectar()
     {
         KEdCieva lKEdCieva = Crear();
-        Assert.Equal(0, lKEdCieva.ProgramLogin(new object[] { "ana", "clave" }, out lDataOut, out lStError));
+        Assert.Equal(0, lKEdCieva.ProgramLogin(new object[] { "ana", "clave" }, out g_DataOut, out g_StError));
         return lKEdCieva;
     }
 
@@ -37,9 +37,9 @@ public class KEdCievaTests
     public void ProgramLogin_AceptaYRechaza()
     {
         Conectar();
-        Assert.Equal(new object[] { "ana" }, (object[])lDataOut);
-        Assert.Equal(1, Crear().ProgramLogin(new object[] { "ana", "" }, out lDataOut, out lStError));
-        Assert.Equal("Usuario o clave vacios", lStError);
+        Assert.Equal(new object[] { "ana" }, (object[])g_DataOut);
+        Assert.Equal(1, Crear().ProgramLogin(new object[] { "ana", "" }, out g_DataOut, out g_StError));
+        Assert.Equal("Usuario o clave vacios", g_StError);
     }
 
     [Fact]
@@ -71,8 +71,8 @@ public class KEdCievaTests
         Assert.Null(lKEdCieva.AS_GetRecords("dspNulos", -1, out lRegistros, 0, null, ref lParams, ref lOwnerData));
         Assert.Contains("AS_GetRecords(dspNulos, -1, 0, , , 8)", Salida.ToString());
         Assert.Equal("", lKEdCieva.AS_DataRequest("dspNulos", DBNull.Value));
-        Assert.Equal(0, lKEdCieva.Generic(DBNull.Value, out lDataOut));
-        Assert.Equal(new object[] { "" }, (object[])lDataOut);
+        Assert.Equal(0, lKEdCieva.Generic(DBNull.Value, out g_DataOut));
+        Assert.Equal(new object[] { "" }, (object[])g_DataOut);
     }
 
     [Fact]
@@ -80,18 +80,18 @@ public class KEdCievaTests
     {
         KEdCieva lKEdCieva = Conectar();
         object[] lArrIn = { "SELECT 1", 2 };
-        Assert.Equal(0, lKEdCieva.Generic(lArrIn, out lDataOut));
-        Assert.Equal(lArrIn, (object[])lDataOut);
+        Assert.Equal(0, lKEdCieva.Generic(lArrIn, out g_DataOut));
+        Assert.Equal(lArrIn, (object[])g_DataOut);
         foreach (Func<int> lLlamada in new Func<int>[] {
-            () => lKEdCieva.EjecutarSQL(lArrIn, out lDataOut, out lStError),
-            () => lKEdCieva.BuscarMotivoCierre(lArrIn, out lDataOut, out lStError),
-            () => lKEdCieva.Progreso(lArrIn, out lDataOut, out lStError),
-            () => lKEdCieva.Procesar(lArrIn, out lDataOut, out lStError) })
+            () => lKEdCieva.EjecutarSQL(lArrIn, out g_DataOut, out g_StError),
+            () => lKEdCieva.BuscarMotivoCierre(lArrIn, out g_DataOut, out g_StError),
+            () => lKEdCieva.Progreso(lArrIn, out g_DataOut, out g_StError),
+            () => lKEdCieva.Procesar(lArrIn, out g_DataOut, out g_StError) })
         {
-            lDataOut = null;
+            g_DataOut = null;
             Assert.Equal(0, lLlamada());
-            Assert.Equal(lArrIn, (object[])lDataOut);
-            Assert.Equal("", lStError);
+            Assert.Equal(lArrIn, (object[])g_DataOut);
+            Assert.Equal("", g_StError);
         }
     }
 
@@ -104,8 +104,8 @@ public class KEdCievaTests
         lKEdCieva.AsignaEmpresa(new object[] { "BdLocal", "BdCentral", 1 });
         Assert.Contains("ActualizarSalidas(NMNOMINA)", Salida.ToString());
         Assert.Contains("AsignaEmpresa(BdLocal, BdCentral, 1)", Salida.ToString());
-        lKEdCieva.BuscarPathProgramaArreglo(new object[] { "arreglo.exe" }, "-p", "A", "ana", out lDataOut);
-        Assert.Equal(Path.Combine("A", "ana", "arreglo.exe") + " -p", ((object[])lDataOut)[0]);
+        lKEdCieva.BuscarPathProgramaArreglo(new object[] { "arreglo.exe" }, "-p", "A", "ana", out g_DataOut);
+        Assert.Equal(Path.Combine("A", "ana", "arreglo.exe") + " -p", ((object[])g_DataOut)[0]);
         string lStRmt = Path.GetTempFileName();
         Assert.Equal(0, lKEdCieva.GenerarRMT(new object[] { lStRmt, new byte[] { 1, 2 } }));
         Assert.Equal(new byte[] { 1, 2 }, File.ReadAllBytes(lStRmt));
@@ -126,21 +126,21 @@ public class KEdCievaTests
             () => lKEdCieva.AS_GetParams("p", ref lOwnerData),
             () => lKEdCieva.AS_RowRequest("p", "f", 0, ref lOwnerData),
             () => lKEdCieva.AS_Execute("p", "c", ref lParams, ref lOwnerData),
-            () => lKEdCieva.Generic(lArrIn, out lDataOut),
+            () => lKEdCieva.Generic(lArrIn, out g_DataOut),
             () => lKEdCieva.BuscarFechaServidor(),
             () => lKEdCieva.ActualizarSalidas("p"),
-            () => lKEdCieva.BuscarPathProgramaArreglo(lArrIn, "", "", "", out lDataOut),
+            () => lKEdCieva.BuscarPathProgramaArreglo(lArrIn, "", "", "", out g_DataOut),
             () => lKEdCieva.GenerarRMT(lArrIn),
             () => lKEdCieva.AsignaEmpresa(lArrIn),
-            () => lKEdCieva.EjecutarSQL(lArrIn, out lDataOut, out lStError),
-            () => lKEdCieva.BuscarMotivoCierre(lArrIn, out lDataOut, out lStError),
-            () => lKEdCieva.Progreso(lArrIn, out lDataOut, out lStError),
-            () => lKEdCieva.Procesar(lArrIn, out lDataOut, out lStError) };
+            () => lKEdCieva.EjecutarSQL(lArrIn, out g_DataOut, out g_StError),
+            () => lKEdCieva.BuscarMotivoCierre(lArrIn, out g_DataOut, out g_StError),
+            () => lKEdCieva.Progreso(lArrIn, out g_DataOut, out g_StError),
+            () => lKEdCieva.Procesar(lArrIn, out g_DataOut, out g_StError) };
         foreach (Action lLlamada in lLlamadas)
         {
             Assert.Equal("La sesion no ha iniciado: ejecute ProgramLogin", Assert.Throws<COMException>(lLlamada).Message);
         }
-        Assert.Contains("Index was outside", Assert.Throws<COMException>(() => lKEdCieva.ProgramLogin(lArrIn, out lDataOut, out lStError)).Message);
+        Assert.Contains("Index was outside", Assert.Throws<COMException>(() => lKEdCieva.ProgramLogin(lArrIn, out g_DataOut, out g_StError)).Message);
     }
 
     [Fact]
@@ -149,13 +149,13 @@ public class KEdCievaTests
         KEdCieva lSql = Conectar(), lGeneric = Conectar(), lLogin = Conectar(), lProcesar = Conectar();
         object[] lArrIn = { "SELECT 1" };
         Thread.Sleep(1500);
-        Assert.Equal(0, lSql.EjecutarSQL(lArrIn, out lDataOut, out lStError));
-        Assert.Equal(lArrIn, (object[])lDataOut);
-        Assert.EndsWith("El tiempo de inactividad ha sido superado, por favor ingrese nuevamente", Assert.Throws<COMException>(() => lGeneric.Generic(lArrIn, out lDataOut)).Message);
-        Assert.Equal(1, lLogin.ProgramLogin(new object[] { "ana", "clave" }, out lDataOut, out lStError));
-        Assert.NotEmpty(lStError);
-        Assert.Equal(1, lProcesar.Procesar(lArrIn, out lDataOut, out lStError));
-        Assert.NotEmpty(lStError);
+        Assert.Equal(0, lSql.EjecutarSQL(lArrIn, out g_DataOut, out g_StError));
+        Assert.Equal(lArrIn, (object[])g_DataOut);
+        Assert.EndsWith("El tiempo de inactividad ha sido superado, por favor ingrese nuevamente", Assert.Throws<COMException>(() => lGeneric.Generic(lArrIn, out g_DataOut)).Message);
+        Assert.Equal(1, lLogin.ProgramLogin(new object[] { "ana", "clave" }, out g_DataOut, out g_StError));
+        Assert.NotEmpty(g_StError);
+        Assert.Equal(1, lProcesar.Procesar(lArrIn, out g_DataOut, out g_StError));
+        Assert.NotEmpty(g_StError);
     }
 
     [Fact]
@@ -163,6 +163,6 @@ public class KEdCievaTests
     {
         KEdCieva lKEdCieva = Conectar();
         lKEdCieva.Dispose();
-        Assert.Throws<COMException>(() => lKEdCieva.Generic(new object[] { "x" }, out lDataOut));
+        Assert.Throws<COMException>(() => lKEdCieva.Generic(new object[] { "x" }, out g_DataOut));
     }
 }
